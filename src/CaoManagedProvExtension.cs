@@ -1,4 +1,3 @@
-using CaoProv.PELVITIA.IoTPlatform.Utility;
 using ORiN2.ManagedCaoProvBase;
 using System;
 using System.Collections.Generic;

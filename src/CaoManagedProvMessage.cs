@@ -1,6 +1,5 @@
 namespace CaoProv.PELVITIA.IoTPlatform
 {
-    using CaoProv.PELVITIA.IoTPlatform.Utility;
     using ORiN2.ManagedCaoProvBase;
     using System;
     using System.Runtime.InteropServices;
