@@ -77,6 +77,15 @@ namespace CaoProv.PELVITIA.IoTPlatform.Tests
             Assert.Throws<ArgumentException>(() => controller.AddVariable("@RegistBIN", "ResourcePath=room/temp"));
         }
 
+        [Fact]
+        public void StoringVariablesRefuseAnEmptyValue()
+        {
+            var controller = Connect();
+
+            Assert.Throws<InvalidOperationException>(() => controller.AddVariable("@RegistJSON", "ResourcePath=room/temp").Value = "");
+            Assert.Throws<InvalidOperationException>(() => controller.AddVariable("@RegistBIN", "ResourcePath=room/temp,MimeType=image/png").Value = new byte[0]);
+        }
+
         #endregion
 
         #region Execute
