@@ -217,7 +217,11 @@ namespace IoTPlatform
                     {
                         throw NotFound("no point of " + resource + " at " + date);
                     }
-                    return this.Method == "PUT" ? this.Update(point) : this.Read(point);
+                    if (this.Method == "PUT")
+                    {
+                        return this.Update(point);
+                    }
+                    return this.Method == "GET" ? this.Read(point) : throw NotFound(Join(this.Route));
                 }
 
                 switch (this.Method)
