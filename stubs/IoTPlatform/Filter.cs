@@ -65,6 +65,14 @@ namespace IoTPlatform
         }
 
         /// <summary>
+        /// Whether a point passes: its body as the record, and its date as $date.
+        /// </summary>
+        public bool Matches(Point point)
+        {
+            return this.Matches(point.AsObject(), point.Date);
+        }
+
+        /// <summary>
         /// Whether a record passes every condition; $date is the point's date where one is given.
         /// </summary>
         public bool Matches(JsonObject record, string date)

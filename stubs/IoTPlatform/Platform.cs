@@ -189,7 +189,7 @@ namespace IoTPlatform
                 {
                     string path = Join(parent.Take(parent.Length - 1));
                     Filter filter = Filter.Parse(this.Query("$filter"));
-                    return Reply.Text(200, this.tenant.PastOf(path).Count(point => filter.Matches(point.AsObject(), point.Date)).ToString());
+                    return Reply.Text(200, this.tenant.PastOf(path).Count(filter.Matches).ToString());
                 }
 
                 string format = Formats.FirstOrDefault(f => last.EndsWith("." + f)) ?? "json";
@@ -310,7 +310,7 @@ namespace IoTPlatform
                     {
                         throw new PlatformException(400, "a delete needs $filter");
                     }
-                    past.RemoveAll(point => filter.Matches(point.AsObject(), point.Date));
+                    past.RemoveAll(filter.Matches);
                     return new Reply(200);
                 }
                 if (this.Method != "GET")
@@ -319,7 +319,7 @@ namespace IoTPlatform
                 }
                 Point[] points = this.Page(past.Where(p => p.Format == format)
                                                .OrderBy(p => p.Date, StringComparer.Ordinal)
-                                               .Where(p => filter.Matches(p.AsObject(), p.Date))).ToArray();
+                                               .Where(filter.Matches)).ToArray();
                 if (format == "json")
                 {
                     return Reply.Json(new JsonArray(points.Select(p => this.Select(ParseJson(p.Body))).ToArray()));
