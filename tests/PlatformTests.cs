@@ -1,6 +1,9 @@
 using System;
+using System.IO.Compression;
 using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace CaoProv.PELVITIA.IoTPlatform.Tests
@@ -444,6 +447,43 @@ namespace CaoProv.PELVITIA.IoTPlatform.Tests
             var controller = this.platform.Connect("errors");
 
             Assert.Equal(HttpStatusCode.NotFound, Rest(controller, "GET", "room/none/_present")[0]);
+        }
+
+        [Fact]
+        public async Task AGzipAnswerIsReadInTheCharsetItNames()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            using (var server = new HttpListener())
+            {
+                server.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", port));
+                server.Start();
+                // A server may compress its answer, and name a charset other than UTF-8.
+                var answers = Task.Run(() =>
+                {
+                    foreach (var answer in new[] { Tuple.Create(200, "{\"t\":\"\u00e9\"}"), Tuple.Create(404, "no point at room/none") })
+                    {
+                        var response = server.GetContext().Response;
+                        response.StatusCode = answer.Item1;
+                        response.ContentType = "text/plain; charset=ISO-8859-1";
+                        response.AddHeader("Content-Encoding", "gzip");
+                        using (var gzip = new GZipStream(response.OutputStream, CompressionMode.Compress))
+                        {
+                            byte[] body = Encoding.GetEncoding("ISO-8859-1").GetBytes(answer.Item2);
+                            gzip.Write(body, 0, body.Length);
+                        }
+                    }
+                });
+                var controller = new CaoManagedProvController();
+                controller.Connect("IoT", string.Format("BaseURL=http://127.0.0.1:{0},TenantID=t01,AccessCode=CODE", port));
+
+                Assert.Equal("{\"t\":\"\u00e9\"}", controller.Execute("ReferenceLatestData", "room/temp"));
+                var missing = Assert.Throws<HttpListenerException>(() => controller.Execute("ReferenceLatestData", "room/none"));
+                Assert.Contains("room/none", missing.Message);
+                await answers;
+            }
         }
 
         #endregion

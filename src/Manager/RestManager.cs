@@ -1,3 +1,4 @@
+using System;
 using System.Text;
 using System.Net;
 using System.IO;
@@ -47,6 +48,8 @@ namespace CaoProv.PELVITIA.IoTPlatform.Manager
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(requestUri);
             // プロキシ設定
             request.Proxy = WebRequest.GetSystemWebProxy();
+            // 圧縮された応答(gzip, deflate)の展開
+            request.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
             // 送信時タイムアウト
             request.Timeout = timeout;
             // HTTPメソッド指定
@@ -113,7 +116,7 @@ namespace CaoProv.PELVITIA.IoTPlatform.Manager
                     using (Stream responseStream = response.GetResponseStream())
                     {
                         using (var sr = new StreamReader(
-                            responseStream, string.IsNullOrEmpty(response.ContentEncoding) ? Encoding.UTF8 : Encoding.GetEncoding(response.ContentEncoding)))
+                            responseStream, response.ContentType.IndexOf("charset=", StringComparison.OrdinalIgnoreCase) < 0 ? Encoding.UTF8 : Encoding.GetEncoding(response.CharacterSet)))
                         {
                             string value = sr.ReadToEnd();
                             // An empty body leaves Content as null, not an empty string.
@@ -146,7 +149,7 @@ namespace CaoProv.PELVITIA.IoTPlatform.Manager
                         using (Stream responseStream = response.GetResponseStream())
                         {
                             using (var sr = new StreamReader(
-                                responseStream, string.IsNullOrEmpty(response.ContentEncoding) ? Encoding.UTF8 : Encoding.GetEncoding(response.ContentEncoding)))
+                                responseStream, response.ContentType.IndexOf("charset=", StringComparison.OrdinalIgnoreCase) < 0 ? Encoding.UTF8 : Encoding.GetEncoding(response.CharacterSet)))
                             {
                                 string value = sr.ReadToEnd();
                                 if (!string.IsNullOrEmpty(value))
