@@ -21,10 +21,7 @@ namespace CaoProv.PELVITIA.IoTPlatform.Tests
 
         public PlatformFixture()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            this.Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            this.Port = FreePort();
 
             // tests/bin/{Configuration}/net48 -> stubs/IoTPlatform/bin/{Configuration}/net10.0
             var output = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
@@ -46,6 +43,18 @@ namespace CaoProv.PELVITIA.IoTPlatform.Tests
                     Thread.Sleep(200);
                 }
             }
+        }
+
+        /// <summary>
+        /// A loopback port that nothing listens on.
+        /// </summary>
+        public static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
         }
 
         /// <summary>

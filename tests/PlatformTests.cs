@@ -1,7 +1,6 @@
 using System;
 using System.IO.Compression;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using Xunit;
@@ -452,10 +451,7 @@ namespace CaoProv.PELVITIA.IoTPlatform.Tests
         [Fact]
         public async Task AGzipAnswerIsReadInTheCharsetItNames()
         {
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int port = PlatformFixture.FreePort();
             using (var server = new HttpListener())
             {
                 server.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", port));
