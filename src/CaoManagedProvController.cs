@@ -1302,7 +1302,7 @@ namespace CaoProv.PELVITIA.IoTPlatform
         /// </summary>
         /// <param name="argObj"></param>
         /// <returns></returns>
-        private UpdateEventDataRequestModel AnalayzeUpdateEventCodeDataExecuteArg(object argObj)
+        private UpdateEventDataRequestModel AnalayzeUpdateEventDataExecuteArg(object argObj)
         {
             if (argObj == null)
             {
@@ -1757,7 +1757,7 @@ namespace CaoProv.PELVITIA.IoTPlatform
                 }
                 else if (command.Equals(Constants.ExecuteCommand.UpdateEventData, StringComparison.OrdinalIgnoreCase))
                 {
-                    var reqModel = this.AnalayzeUpdateEventCodeDataExecuteArg(data);
+                    var reqModel = this.AnalayzeUpdateEventDataExecuteArg(data);
                     ExecuteManager.UpdateEventData(reqModel);
                     return null;
                 }
