@@ -27,7 +27,7 @@ namespace CaoProv.PELVITIA.IoTPlatform
                 SystemVariableInfo key = new SystemVariableInfo(GetObjectType(), Name);
                 if (!CaoManagedProvController.systemVariableMap.ContainsKey(key))
                 {
-                    throw new System.NotImplementedException("The method or operation is not implemented."); //存在しない変数名
+                    throw new NotImplementedException("The method or operation is not implemented."); //存在しない変数名
                 }
             }
 		}

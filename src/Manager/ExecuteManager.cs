@@ -116,7 +116,7 @@ namespace CaoProv.PELVITIA.IoTPlatform.Manager
 
             // The JSON text is sent as UTF-8 bytes. The content type is whatever the model
             // supplies and is not derived here.
-            byte[] b = System.Text.Encoding.UTF8.GetBytes(reqModel.Content);
+            byte[] b = Encoding.UTF8.GetBytes(reqModel.Content);
 
             RestManager.Response res = manager.Put(builder.Uri.ToString(),reqModel.Timeout, b);
 
@@ -828,7 +828,7 @@ namespace CaoProv.PELVITIA.IoTPlatform.Manager
             ValidateBaseRequestParams(reqModel);
             if (string.IsNullOrEmpty(reqModel.ResourcePath)) { throw new ArgumentException(); }
 
-            System.UriBuilder builder = new System.UriBuilder(reqModel.BaseURL);
+            UriBuilder builder = new UriBuilder(reqModel.BaseURL);
 
             // Reading and updating metadata use the "_resources" suffix. Registration and deletion
             // use the bare path.
@@ -836,8 +836,7 @@ namespace CaoProv.PELVITIA.IoTPlatform.Manager
 
             builder.Path = uripath;
 
-            System.Collections.Specialized.NameValueCollection query =
-                new System.Collections.Specialized.NameValueCollection();
+            NameValueCollection query = new NameValueCollection();
 
             // Top and Skip page through the returned resources. Each is sent only when it has a
             // value.

@@ -34,7 +34,7 @@ namespace CaoProv.PELVITIA.IoTPlatform.Variables
             {
                 // Convert.ToString turns null into an empty string, so a null value is rejected by
                 // the check that follows.
-                var content = System.Convert.ToString(value);
+                var content = Convert.ToString(value);
                 if (string.IsNullOrEmpty(content)) throw new InvalidOperationException();
                 RequestModel.Content = content;
                 Manager.ExecuteManager.RegistTxt(RequestModel);

@@ -24,7 +24,7 @@ namespace CaoProv.PELVITIA.IoTPlatform.Variables
             // The shared base parameters from the controller are copied into the model before the
             // options are parsed, so the values parsed here sit on top of them.
             var requestModel = new RetrieveDataCountRequestModel();
-            ((CaoManagedProvController)(object)parent).SetBaseRequestPatam(requestModel);
+            ((CaoManagedProvController)parent).SetBaseRequestPatam(requestModel);
             var parser = new OptionStringParser(bstrOption);
             var resourcePath = parser[Constants.OptionKey.ResourcePath];
             // ResourcePath is required. A missing or empty value stops initialization, so Value is
