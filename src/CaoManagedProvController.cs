@@ -143,7 +143,7 @@ namespace CaoProv.PELVITIA.IoTPlatform
                     var optCommand = optParser[Constants.OptionKey.Command];
 
                     // Without an "@" name, the command option value must itself start with "@".
-                    // For example, "Command=@Regist_Json" yields "REGIST_JSON", while a value
+                    // For example, "Type=@RegistJSON" yields "REGISTJSON", while a value
                     // without "@" throws.
                     if (string.IsNullOrEmpty(optCommand) || !optCommand.StartsWith("@"))
                     {

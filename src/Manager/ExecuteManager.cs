@@ -1375,7 +1375,7 @@ namespace CaoProv.PELVITIA.IoTPlatform.Manager
         }
 
         /// <summary>
-        /// 例外生成1
+        /// 例外生成
         /// </summary>
         /// <param name="res">レスポンス</param>
         /// <returns>特定処理例外</returns>
@@ -1388,7 +1388,7 @@ namespace CaoProv.PELVITIA.IoTPlatform.Manager
         }
 
         /// <summary>
-        /// リクエストパラメータのバリデータ1
+        /// リクエストパラメータのバリデータ
         /// </summary>
         /// <param name="reqModel">リクエストモデル</param>
         private static void ValidateBaseRequestParams(BaseRequestModel reqModel)
