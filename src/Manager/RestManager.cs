@@ -116,7 +116,7 @@ namespace CaoProv.PELVITIA.IoTPlatform.Manager
                     using (Stream responseStream = response.GetResponseStream())
                     {
                         using (var sr = new StreamReader(
-                            responseStream, response.ContentType.IndexOf("charset=", StringComparison.OrdinalIgnoreCase) < 0 ? Encoding.UTF8 : Encoding.GetEncoding(response.CharacterSet)))
+                            responseStream, GetResponseEncoding(response)))
                         {
                             string value = sr.ReadToEnd();
                             // An empty body leaves Content as null, not an empty string.
@@ -149,7 +149,7 @@ namespace CaoProv.PELVITIA.IoTPlatform.Manager
                         using (Stream responseStream = response.GetResponseStream())
                         {
                             using (var sr = new StreamReader(
-                                responseStream, response.ContentType.IndexOf("charset=", StringComparison.OrdinalIgnoreCase) < 0 ? Encoding.UTF8 : Encoding.GetEncoding(response.CharacterSet)))
+                                responseStream, GetResponseEncoding(response)))
                             {
                                 string value = sr.ReadToEnd();
                                 if (!string.IsNullOrEmpty(value))
@@ -169,6 +169,18 @@ namespace CaoProv.PELVITIA.IoTPlatform.Manager
 
 
 
+
+        /// <summary>
+        /// 応答本体の文字コード(Content-Typeのcharset、指定がなければUTF-8)
+        /// </summary>
+        /// <param name="response">HTTPレスポンス</param>
+        /// <returns>文字コード</returns>
+        private static Encoding GetResponseEncoding(HttpWebResponse response)
+        {
+            // CharacterSet alone would give ISO-8859-1 when no charset is named, so UTF-8 stays the
+            // default then.
+            return response.ContentType.IndexOf("charset=", StringComparison.OrdinalIgnoreCase) < 0 ? Encoding.UTF8 : Encoding.GetEncoding(response.CharacterSet);
+        }
 
         public class Response
         {
